@@ -132,4 +132,9 @@ namespace Valnenix.Files
             index = -1;
         }
     }
+
+    /// <summary>
+    /// Record types by TREP; a card file has none, so it stays empty.
+    /// </summary>
+    public class TREPDictionary : Dictionary<byte, string> { }
 }

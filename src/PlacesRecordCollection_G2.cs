@@ -20,4 +20,26 @@ namespace Valnenix.Files
 
         public PlacesRecord_G2 Newest { get { return InnerList[placePointerNewestRecord]; } }
     }
+
+    /// <summary>
+    /// 21 bytes: the ten of a PlacesRecord_G1, then a GNSS place that is not read.
+    /// </summary>
+    public struct PlacesRecord_G2
+    {
+        public TimeReal entryTime;
+        public byte entryTypeDailyWorkPeriod;
+        public byte dailyWorkPeriodCountry;
+        public byte dailyWorkPeriodRegion;
+        public uint vehicleOdometerValue;
+
+        internal PlacesRecord_G2(byte[] data)
+        {
+            var g1 = new PlacesRecord_G1(data);
+            entryTime = g1.entryTime;
+            entryTypeDailyWorkPeriod = g1.entryTypeDailyWorkPeriod;
+            dailyWorkPeriodCountry = g1.dailyWorkPeriodCountry;
+            dailyWorkPeriodRegion = g1.dailyWorkPeriodRegion;
+            vehicleOdometerValue = g1.vehicleOdometerValue;
+        }
+    }
 }
