@@ -174,7 +174,7 @@ namespace Valnenix.Files
 					fileComponents.Add(NationAlpha.GetNationAlpha(DrivingLicenceInfo.drivingLicenceIssuingNation).PadRight(3, '_')); // 3 Char, right padded with '_'
 					// PadRight never truncates, so a number longer than 16 characters makes the
 					// name longer than the fixed width.
-					fileComponents.Add(DrivingLicenceNumber.PadRight(16, '_'));  // 16 Char, right padded with '_'
+					fileComponents.Add(DrivingLicenceNumber.TrimEnd().PadRight(16, '_'));  // 16 Char, right padded with '_'
 					// Example: 24 July 2018 12:04 gives "1807241204".
 					fileComponents.Add(downloadDate.ToString("yyMMddHHmm"));
 					return String.Join("", fileComponents.ToArray()) + ".k1b";
