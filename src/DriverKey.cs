@@ -108,9 +108,7 @@ namespace Valnenix.Files
 		{
 			get
 			{
-				// Assumes the activity section exists; unlike the identification properties, this
-				// dereferences the collection without a null check.
-				var activity = ActivityDailyRecords.Newest;
+				var activity = ActivityDailyRecords?.Newest;
 				if (activity == null)
 					return TimeReal.MinValue;
 				// A day with no change entries still counts, so its record date is used as the
@@ -169,9 +167,7 @@ namespace Valnenix.Files
 					return String.Join("_", fileComponents.ToArray()) + ".ddd";
 
 				case 1: // FleetAnalyzer v5 naming convention (Example: D_AUT3290312090902.k1b)
-					// Reads the issuing nation directly, so this case throws when the licence
-					// section is missing, while case 0 and case 3 tolerate that.
-					fileComponents.Add(NationAlpha.GetNationAlpha(DrivingLicenceInfo.drivingLicenceIssuingNation).PadRight(3, '_')); // 3 Char, right padded with '_'
+					fileComponents.Add(NationAlpha.GetNationAlpha(DrivingLicenceInfo?.drivingLicenceIssuingNation ?? 0).PadRight(3, '_')); // 3 Char, right padded with '_'
 					// PadRight never truncates, so a number longer than 16 characters makes the
 					// name longer than the fixed width.
 					fileComponents.Add(DrivingLicenceNumber.TrimEnd().PadRight(16, '_'));  // 16 Char, right padded with '_'
@@ -182,7 +178,7 @@ namespace Valnenix.Files
 				case 2: // GeoTab naming convention (Example: K_01000105308234_D_20190318_0837.tgd)
 					fileComponents.Add("K"); // file type: K = Fahrerkarte
 					fileComponents.Add(DrivingLicenceNumber.TrimEnd());
-					fileComponents.Add(NationAlpha.GetNationAlpha(DrivingLicenceInfo.drivingLicenceIssuingNation));
+					fileComponents.Add(NationAlpha.GetNationAlpha(DrivingLicenceInfo?.drivingLicenceIssuingNation ?? 0));
 					fileComponents.Add(downloadDate.ToString("yyyyMMdd"));
 					fileComponents.Add(downloadDate.ToString("HHmm"));
 					return String.Join("_", fileComponents.ToArray()) + ".tgd";

@@ -150,7 +150,7 @@ namespace Valnenix.Files
         /// </summary>
         public string CardIssuingMemberStateAlpha
         {
-            get { return NationAlpha.GetNationAlpha(WorkshopCardIdentification.cardIssuingMemberState); }
+            get { return NationAlpha.GetNationAlpha(WorkshopCardIdentification?.cardIssuingMemberState ?? 0); }
         }
 
         /// <summary>
@@ -162,7 +162,7 @@ namespace Valnenix.Files
             {
                 // The result is the latest of the newest daily record's date and all of its change
                 // times.
-                ActivityDailyRecord adr = ActivityDailyRecords.Newest;
+                ActivityDailyRecord adr = ActivityDailyRecords?.Newest;
                 if (adr == null)
                     return TimeReal.MinValue;
                 // A day with no activity changes reports the record date itself.
@@ -209,17 +209,17 @@ namespace Valnenix.Files
                     segs.Add("C");
                     segs.Add(downloadDate.ToString("yyyyMMdd"));
                     segs.Add(downloadDate.ToString("HHmm"));
-                    segs.Add(CardHolderFirstNames.Substring(0, 1));
+                    segs.Add(string.IsNullOrEmpty(CardHolderFirstNames) ? "" : CardHolderFirstNames.Substring(0, 1));
                     // TrimEnd removes trailing whitespace so that it does not end up in the file
                     // name.
-                    segs.Add(CardHolderSurname.TrimEnd());
+                    segs.Add(CardHolderSurname?.TrimEnd());
                     segs.Add(CardNumber.ToString());
                     return string.Join("_", segs.ToArray()) + ".ddd";
                 case 1:
                     // The nation code is padded with '_' to three characters, so "D" becomes
                     // "D__". The segments are then joined with no separator, which keeps each
                     // field at a fixed position.
-                    segs.Add(NationAlpha.GetNationAlpha(WorkshopCardIdentification.cardIssuingMemberState).PadRight(3, '_'));
+                    segs.Add(NationAlpha.GetNationAlpha(WorkshopCardIdentification?.cardIssuingMemberState ?? 0).PadRight(3, '_'));
                     segs.Add(CardNumber.ownerIdentification);
                     // The two-digit year form yyMMddHHmm gives ten digits.
                     segs.Add(downloadDate.ToString("yyMMddHHmm"));
@@ -229,15 +229,15 @@ namespace Valnenix.Files
                 case 2:
                     segs.Add("C");
                     segs.Add(CardNumber.ToString());
-                    segs.Add(NationAlpha.GetNationAlpha(WorkshopCardIdentification.cardIssuingMemberState));
+                    segs.Add(NationAlpha.GetNationAlpha(WorkshopCardIdentification?.cardIssuingMemberState ?? 0));
                     segs.Add(downloadDate.ToString("yyyyMMdd"));
                     segs.Add(downloadDate.ToString("HHmm"));
                     return string.Join("_", segs.ToArray()) + ".tgd";
                 // This is the only convention that keeps the full first names. Both names are
                 // trimmed at the end only.
                 case 3:
-                    segs.Add(CardHolderFirstNames.TrimEnd());
-                    segs.Add(CardHolderSurname.TrimEnd());
+                    segs.Add(CardHolderFirstNames?.TrimEnd());
+                    segs.Add(CardHolderSurname?.TrimEnd());
                     segs.Add(downloadDate.ToString("yyyyMMdd"));
                     segs.Add(downloadDate.ToString("HHmm"));
                     return string.Join("_", segs.ToArray()) + ".esm";

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using Valnenix.System;
 using Xunit;
 using static Valnenix.Files.Tests.CardFiles;
 
@@ -28,6 +29,10 @@ namespace Valnenix.Files.Tests
             Assert.Equal("2030-01-31 23:59:59", card.CardExpiryDate.ToString());
             Assert.Equal("D", card.CardIssuingMemberStateAlpha);
             Assert.Equal("2026-01-02 14:35:00", card.LastActivity.ToString());
+            // No identification and no activity sections
+            WorkshopCard bare = CardFile.Load(Write(Section("0501", 0, (byte)2, new byte[9]))).WorkshopCard;
+            Assert.Equal(TimeReal.MinValue, bare.LastActivity);
+            Assert.Equal("C_20261213_0905___.ddd", bare.GetFilename(downloadDate, 0));
         }
 
         [Fact]
@@ -56,6 +61,10 @@ namespace Valnenix.Files.Tests
             Assert.Equal("Mustermann", key.CardHolderSurname.TrimEnd());
             Assert.Equal("Spedition Ost", key.CompanyReference.TrimEnd());
             Assert.Equal("2026-03-04 08:00:00", key.LastActivity.ToString());
+            // No licence and no activity sections
+            DriverKey bare = CardFile.Load(Write(Section("0501", 0, (byte)0xAA, new byte[9]))).DriverKey;
+            Assert.Equal(TimeReal.MinValue, bare.LastActivity);
+            Assert.Equal("K___20261213_0905.tgd", bare.GetFilename(downloadDate, 2));
         }
 
         [Fact]
