@@ -4,6 +4,7 @@ namespace Valnenix.Files
     public class PlacesRecordCollection_G1 : DataModelCollection<PlacesRecord_G1>
     {
         public int placePointerNewestRecord;
+        private int newestIndex = -1;
 
         internal PlacesRecordCollection_G1(byte[] data) : base(data)
         {
@@ -12,17 +13,21 @@ namespace Valnenix.Files
             for (int i = 1; i < data.Length; i += 10)
             {
                 var placesRecord_g1 = new PlacesRecord_G1(ByteArray.Subbyte(data, i, 10));
-                // Slots with no entry time are unused and are dropped, which shifts the list
-                // positions used by Newest.
+                // Slots with no entry time are unused and are dropped, so the newest record's
+                // place in the kept list is noted as it is added.
                 if (placesRecord_g1.entryTime != TimeReal.MinValue)
+                {
+                    if ((i - 1) / 10 == placePointerNewestRecord)
+                        newestIndex = InnerList.Count;
                     InnerList.Add(placesRecord_g1);
+                }
             }
         }
 
         /// <summary>
-        /// Throws when the pointer exceeds the number of kept records.
+        /// Throws ArgumentOutOfRangeException when the pointer's slot is empty or beyond the slots.
         /// </summary>
-        public PlacesRecord_G1 Newest { get { return InnerList[placePointerNewestRecord]; } }
+        public PlacesRecord_G1 Newest { get { return InnerList[newestIndex]; } }
     }
 
     public struct PlacesRecord_G1

@@ -4,21 +4,26 @@ namespace Valnenix.Files
     public class PlacesRecordCollection_G2 : DataModelCollection<PlacesRecord_G2>
     {
         public int placePointerNewestRecord;
+        private int newestIndex = -1;
 
         internal PlacesRecordCollection_G2(byte[] data) : base(data)
         {
-            // G2 uses a 16-bit pointer and 21-byte slots; the pointer indexes the list after
-            // unused slots are dropped.
+            // G2 uses a 16-bit pointer and 21-byte slots; the pointer indexes the slots, unused
+            // ones included.
             placePointerNewestRecord = ByteArray.ToUInt16(data, 0);
             for (int i = 2; i < data.Length; i += 21)
             {
                 var placesRecord_g2 = new PlacesRecord_G2(ByteArray.Subbyte(data, i, 21));
                 if (placesRecord_g2.entryTime != TimeReal.MinValue)
+                {
+                    if ((i - 2) / 21 == placePointerNewestRecord)
+                        newestIndex = InnerList.Count;
                     InnerList.Add(placesRecord_g2);
+                }
             }
         }
 
-        public PlacesRecord_G2 Newest { get { return InnerList[placePointerNewestRecord]; } }
+        public PlacesRecord_G2 Newest { get { return InnerList[newestIndex]; } }
     }
 
     /// <summary>

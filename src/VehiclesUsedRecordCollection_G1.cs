@@ -4,11 +4,12 @@ namespace Valnenix.Files
     public class VehiclesUsedRecordCollection_G1 : DataModelCollection<VehiclesUsedRecord_G1>
     {
         public int vehiclePointerNewestRecord;
+        private int newestIndex = -1;
 
         internal VehiclesUsedRecordCollection_G1(byte[] data) : base(data)
         {
-            // The pointer indexes the full slot array, but empty slots are dropped, so Newest can
-            // pick the wrong record or throw once gaps exist.
+            // The pointer indexes the full slot array, but empty slots are dropped, so the newest
+            // record's place in the kept list is noted as it is added.
             vehiclePointerNewestRecord = ByteArray.ToUInt16(data, 0);
             // Reads fixed 31-byte slots after the 2-byte pointer.
             for (int i = 2; i < data.Length; i += 31)
@@ -18,14 +19,18 @@ namespace Valnenix.Files
                 // slots with both cleared are treated as unused.
                 if (vehiclesUsedRecord_g1.vehicleFirstUse != TimeReal.MinValue
                     || vehiclesUsedRecord_g1.vuDataBlockCounter != "0000")
+                {
+                    if ((i - 2) / 31 == vehiclePointerNewestRecord)
+                        newestIndex = InnerList.Count;
                     InnerList.Add(vehiclesUsedRecord_g1);
+                }
             }
         }
 
         /// <summary>
-        /// Throws ArgumentOutOfRangeException when the pointer is beyond the filtered list.
+        /// Throws ArgumentOutOfRangeException when the pointer's slot is empty or beyond the slots.
         /// </summary>
-        public VehiclesUsedRecord_G1 Newest { get { return InnerList[vehiclePointerNewestRecord]; } }
+        public VehiclesUsedRecord_G1 Newest { get { return InnerList[newestIndex]; } }
     }
 
     public struct VehiclesUsedRecord_G1

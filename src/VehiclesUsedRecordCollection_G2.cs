@@ -4,6 +4,7 @@ namespace Valnenix.Files
     public class VehiclesUsedRecordCollection_G2 : DataModelCollection<VehiclesUsedRecord_G2>
     {
         public int vehiclePointerNewestRecord;
+        private int newestIndex = -1;
 
         internal VehiclesUsedRecordCollection_G2(byte[] data) : base(data)
         {
@@ -14,15 +15,18 @@ namespace Valnenix.Files
                 var vehiclesUsedRecord_g2 = new VehiclesUsedRecord_G2(ByteArray.Subbyte(data, i, 48));
                 if (vehiclesUsedRecord_g2.vehicleFirstUse != TimeReal.MinValue
                     || vehiclesUsedRecord_g2.vuDataBlockCounter != "0000")
+                {
+                    if ((i - 2) / 48 == vehiclePointerNewestRecord)
+                        newestIndex = InnerList.Count;
                     InnerList.Add(vehiclesUsedRecord_g2);
+                }
             }
         }
 
         /// <summary>
-        /// Indexes the filtered list, so after skipped slots the pointer no longer matches the
-        /// stored position.
+        /// Throws ArgumentOutOfRangeException when the pointer's slot is empty or beyond the slots.
         /// </summary>
-        public VehiclesUsedRecord_G2 Newest { get { return InnerList[vehiclePointerNewestRecord]; } }
+        public VehiclesUsedRecord_G2 Newest { get { return InnerList[newestIndex]; } }
     }
 
     public struct VehiclesUsedRecord_G2

@@ -92,7 +92,8 @@ namespace Valnenix.Files.Tests
                 Section("0501", 1, new byte[128]),
                 Section("0501", 2, (byte)1, new byte[16]),
                 Section("0520", 0, identification),
-                Section("0506", 2, (ushort)0, new DateTime(2026, 2, 3, 4, 5, 6), (byte)1, (byte)0x0D, (byte)0, (byte)1, (ushort)0x0203, new byte[11]));
+                // an unused slot before the newest place
+                Section("0506", 2, (ushort)1, new byte[21], new DateTime(2026, 2, 3, 4, 5, 6), (byte)1, (byte)0x0D, (byte)0, (byte)1, (ushort)0x0203, new byte[11]));
         }
 
         [Fact]
@@ -110,6 +111,15 @@ namespace Valnenix.Files.Tests
             Assert.Equal("2026-02-03 04:05:06", place.entryTime.ToString());
             Assert.Equal(0x0D, place.dailyWorkPeriodCountry);
             Assert.Equal(0x010203u, place.vehicleOdometerValue);
+            // The newest-record pointers count unused slots too
+            DateTime used = new DateTime(2026, 1, 5);
+            file = CardFile.Load(Write(Section("0501", 0, (byte)1, new byte[9]),
+                Section("0505", 0, (ushort)1, new byte[31], new byte[6], used, new byte[21]),
+                Section("0505", 2, (ushort)1, new byte[48], new byte[6], used, new byte[38]),
+                Section("0506", 0, (byte)1, new byte[10], used, new byte[6])));
+            Assert.Equal("2026-01-05 00:00:00", ((VehiclesUsedRecordCollection_G1)file.GetDataModel("0505", 0)).Newest.vehicleFirstUse.ToString());
+            Assert.Equal("2026-01-05 00:00:00", ((VehiclesUsedRecordCollection_G2)file.GetDataModel("0505", 2)).Newest.vehicleFirstUse.ToString());
+            Assert.Equal("2026-01-05 00:00:00", ((PlacesRecordCollection_G1)file.GetDataModel("0506", 0)).Newest.entryTime.ToString());
             // A workshop card's 050E is not the driver card's download date
             CardFile workshop = CardFile.Load(Workshop());
             Assert.Null(workshop.GetDataModel("050E", 0));
