@@ -17,8 +17,7 @@ namespace Valnenix.Files
 				case "1.2.840.10045.3.1.7": return "SHA-256withECDSA";
 				case "1.3.132.0.34": return "SHA-384withECDSA";
 				case "1.3.132.0.35": return "SHA-512withECDSA";
-				// The format string has only {0}, so the second argument is ignored.
-				default: throw new ArgumentException(string.Format("Invalid value of {0}.", domainParameters, "domainParameters"));
+				default: throw new ArgumentException(string.Format("Invalid value of {0}.", domainParameters));
 			}
 		}
 
@@ -36,7 +35,7 @@ namespace Valnenix.Files
 				case "1.2.840.10045.3.1.7": return 64;
 				case "1.3.132.0.34": return 96;
 				case "1.3.132.0.35": return 132;
-				default: throw new ArgumentException(string.Format("Invalid value of {0}.", domainParameters, "domainParameters"));
+				default: throw new ArgumentException(string.Format("Invalid value of {0}.", domainParameters));
 			}
 		}
 	}
